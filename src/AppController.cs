@@ -1,0 +1,23 @@
+using UnityEngine;
+
+public class AppController : MonoBehaviour
+{
+	#region PublicVariables
+
+		public CommonSettings CommonSettings;
+
+	#endregion PublicVariables
+
+	#region UnityMethods
+
+		void Start()
+		{
+	        // Ads are initialised for every version other than Pro.
+	        if(GamePlayVersion.GetGameVersion() != GameVersion.Pro)
+			{
+				AdControler.Instance.InitaliseAds();
+			}
+		}
+
+	#endregion UnityMethods
+}

@@ -1,0 +1,10 @@
+namespace Facebook.Unity
+{
+    /// <summary>
+    /// Result of creating a group, carrying its id.
+    /// </summary>
+    public interface IGroupCreateResult : IResult
+    {
+        string GroupId { get; }
+    }
+}

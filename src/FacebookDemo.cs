@@ -1,0 +1,17 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class FacebookDemo : MonoBehaviour
+{
+
+    /// <summary>
+    /// Must be assigned in the Inspector; PostToFBAction uses it without a null check.
+    /// </summary>
+    public FacebookController FacebookController;
+
+
+    void PostToFBAction()
+    {
+        FacebookController.FBShareLink();
+    }
+}
