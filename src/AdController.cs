@@ -9,6 +9,9 @@ public class AdViewedEventArgs : System.EventArgs
     public AdType CurrentAddType;
     public ViewedStatus CurrentViewedStatus;
 }
+public class AdLoadedEventArgs : System.EventArgs
+{
+}
 
 /////////////
 public class AdControler : MonoBehaviour

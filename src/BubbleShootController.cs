@@ -56,11 +56,11 @@ public class BubbleShootController : MonoBehaviour {
 
 		// Both press and release are checked against PLAY, so a press made before play started
 		// still lets a release spawn a shooter.
-		if (Input.GetMouseButtonDown (0) && GameStatus.CurrentGameStatus == GameStatus.PLAY) {
+		if (Input.GetMouseButtonDown (0) && GameStatus.CurrentGameStatus == Status.Playing) {
 			startPoint = Input.mousePosition;
 		}
 
-		if (Input.GetMouseButtonUp (0) && GameStatus.CurrentGameStatus == GameStatus.PLAY) {
+		if (Input.GetMouseButtonUp (0) && GameStatus.CurrentGameStatus == Status.Playing) {
 
 			endPoint = Input.mousePosition;
 			// The drag vector and its length are stored but the shooter is placed only at the

@@ -170,7 +170,9 @@ public enum InAppResult
 public enum InAppPurchase
 {
     True,
-    False
+    False,
+    Purchased = True,
+    NotPurchased = False
 }
 
 public enum ObstaclePattern
@@ -201,7 +203,8 @@ public enum ObstacleType
 public enum PlayMode
 {
     Tutorial,
-    UserPlay
+    UserPlay,
+    ShopDemoPlay
 }
 
 public enum Status

@@ -46,8 +46,8 @@ public class Floor : MonoBehaviour
 
 		void OnCollisionEnter2D(Collision2D otherObject)
 		{
-			// In Easy mode any collision plays the sound, but the floor never breaks.
-			if(GamePlayMode.CurrentGamePlayMode == GameMode.Easy)
+			// In the tutorial any collision plays the sound, but the floor never breaks.
+			if(GamePlayMode.CurrentGamePlayMode == PlayMode.Tutorial)
 			{
 				if(AudioPlayerController.Instance != null)
 				{
@@ -56,7 +56,7 @@ public class Floor : MonoBehaviour
 				return;
 			}
 
-			// Outside Easy mode, only bubbles break the floor.
+			// Outside the tutorial, only bubbles break the floor.
 			if(otherObject.transform.GetComponent<Bubble>())
 			{
 				this.ParticleEffect.SetActive(true);

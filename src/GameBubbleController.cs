@@ -170,7 +170,7 @@ public class GameBubbleController : MonoBehaviour {
 
 		// Only in PLAY; when no active bubble is left it stops slack and schedules one restart,
 		// cancelling any earlier restart so two cannot stack.
-		if (GameStatus.CurrentGameStatus == GameStatus.PLAY) {
+		if (GameStatus.CurrentGameStatus == Status.Playing) {
 
 			bool AnyBubbleFound = false;
 			foreach (Bubble bubble in BubbleList) {
@@ -450,7 +450,7 @@ public class GameBubbleController : MonoBehaviour {
 
 		// Both checks read the life count after the decrement, so exactly one branch runs while in
 		// PLAY.
-		if (GameLifeCount.GetCurrentGameLifeCount () > 0 && GameStatus.CurrentGameStatus == GameStatus.PLAY) {
+		if (GameLifeCount.GetCurrentGameLifeCount () > 0 && GameStatus.CurrentGameStatus == Status.Playing) {
 
 			//Call sites 1.2
 			//Spawn special bubble when no bubble inside the screen
@@ -462,7 +462,7 @@ public class GameBubbleController : MonoBehaviour {
 		} 
 
 		//Raised when life is 0
-		if (GameLifeCount.GetCurrentGameLifeCount () <= 0 && GameStatus.CurrentGameStatus == GameStatus.PLAY) {
+		if (GameLifeCount.GetCurrentGameLifeCount () <= 0 && GameStatus.CurrentGameStatus == Status.Playing) {
 
 			// Slack is stopped before spawning ends.
 			StopSlack ();

@@ -122,7 +122,7 @@ public class GameSceneController : MonoBehaviour
             StartCoroutine(StartGame());
             Debug.Log("Restarting Game");
         }
-        if (fbRequestType == FBRequestType.Share && fbRequestStatus == FBRequestStatus.Sucess)
+        if (fbRequestType == FBRequestType.Share && fbRequestStatus == FBRequestStatus.Success)
         {
             UIScreenController.CurrentScreenController.Hide();
             StartCoroutine(StartGame());
