@@ -12,6 +12,8 @@ public class AppController : MonoBehaviour
 
 		void Start()
 		{
+			GamePlayVersion.SetGameVersion(InAppPersistence.IsProductPurchased(InAppProductName.Pro) ? GameVersion.Pro : GameVersion.Free);
+			LeaderboardController.AuthenticateToGameCenter();
 	        // Ads are initialised for every version other than Pro.
 	        if(GamePlayVersion.GetGameVersion() != GameVersion.Pro)
 			{

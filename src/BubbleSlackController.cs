@@ -60,10 +60,11 @@ public class BubbleSlackController : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Nothing here sets IsActive back to false, so time stays scaled until something else clears
-	/// it.
+	/// Clearing IsActive lets Update put Time.timeScale back to 1.
 	/// </summary>
 	public void StopBubbleSlack() {
+
+		IsActive = false;
 
 		//Deactivate
 		if (GamePlayMode.CurrentGamePlayMode == PlayMode.UserPlay) {

@@ -54,6 +54,8 @@ public class DualDynamicAnimationController : MonoBehaviour {
 
 	void OnGUI ()
 	{
-
+		if (GUILayout.Button ("Test Dual Animation")) {
+			TestAnimation ();
+		}
 	}
 }

@@ -10,7 +10,7 @@ public class FacebookDemo : MonoBehaviour
     public FacebookController FacebookController;
 
 
-    void PostToFBAction()
+    public void PostToFBAction()
     {
         FacebookController.FBShareLink();
     }

@@ -251,17 +251,18 @@ public class GameSceneController : MonoBehaviour
 
     private void PostScoreToLeaderBoard()
     {
-        
+        IOSData gameData = GamePlayVersion.GetGameVersion() == GameVersion.Pro ? CommonSettings.IOSProGameData : CommonSettings.IOSFreeGameData;
+        LeaderboardController.ReportScore(GameScore.GetCurrentScore(), gameData.LeaderBoardID);
     }
 
     private void PurchaseProAction()
     {
-        
+        InAppPurchaseController.PurchaseProduct(InAppProductName.Pro);
     }
 
     private void RestoreProAction()
     {
-       
+        InAppPurchaseController.RestorePurchase();
     }
 
     //Event Listener

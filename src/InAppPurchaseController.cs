@@ -196,6 +196,7 @@ public class InAppPurchaseController : MonoBehaviour, IStoreListener
 
     void Awake()
     {
+        InAppProductDataList = InAppSettings.InAppProductDataList;
     }
 
     private bool IsInitialized()

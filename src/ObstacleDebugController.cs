@@ -60,5 +60,9 @@ public class ObstacleDebugController : MonoBehaviour
 
     void OnGUI()
     {
+        if (GUILayout.Button("Activate Layout"))
+        {
+            Activate();
+        }
     }
 }

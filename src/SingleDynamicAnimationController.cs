@@ -59,5 +59,9 @@ public class SingleDynamicAnimationController : MonoBehaviour
 
     void OnGUI()
     {   
+        if (GUILayout.Button("Test Single Animation"))
+        {
+            TestAnimation();
+        }
     }
 }

@@ -229,7 +229,7 @@ public class TutorialSceneController : MonoBehaviour
         TutorialBubbleController.BubbleWiperActivated += BubbleWiperActivatedListener;
     }
     /// <summary>
-    /// No step in this class starts this coroutine. Dismissing the HUD tutorial loads GameScene.
+    /// Started when the wiper ends the tutorial. Dismissing the HUD tutorial loads GameScene.
     /// </summary>
     IEnumerator UIStep()
     {
@@ -267,7 +267,8 @@ public class TutorialSceneController : MonoBehaviour
     }
 
     /// <summary>
-    /// Wiping ends the tutorial. After LoadGame's 1 second delay, GameScene loads.
+    /// Wiping ends the tutorial; UIStep then shows the HUD tutorial, whose dismissal loads
+    /// GameScene.
     /// </summary>
     protected void BubbleWiperActivatedListener(object sender, EventArgs eventArgs)
     {
@@ -280,7 +281,7 @@ public class TutorialSceneController : MonoBehaviour
 
         TutorialBubbleController.BubbleWiperActivated -= BubbleWiperActivatedListener;
 
-        StartCoroutine(LoadGame());
+        StartCoroutine(UIStep());
     }
 
     /// <summary>

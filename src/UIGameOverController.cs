@@ -32,8 +32,6 @@ public class UIGameOverController : UIScreenController {
         {
             ProBtn.SetActive(false);
         }
-
-        ProBtn.SetActive(false);
     }
     public override void Hide()
     {
