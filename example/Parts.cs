@@ -288,7 +288,6 @@ public static class Parts
             floor.CurrentAnimator = floor.gameObject.AddComponent<Animator>();
             Toggles(floor.CurrentAnimator, "Spawn", "Hide", planks);
             floor.CurrentAnimator.Bind("Refresh", self => planks.enabled = true);
-            floor.ReChargingDelay = 8f;
             controller.FloorList.Add(floor);
         }
 
