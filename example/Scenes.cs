@@ -196,8 +196,10 @@ public static class Scenes
         game.FBGameController = share;
 
         game.FacebookController = Parts.Facebook();
-        AudioButton("Music", AudioClipType.Music, 9.5f, 3.5f);
-        AudioButton("Effects", AudioClipType.Effetcs, 9.5f, 2.5f);
+        AudioButton music = AudioButton("Music", AudioClipType.Music, 9.5f, 3.5f);
+        AudioButton effects = AudioButton("Effects", AudioClipType.Effetcs, 9.5f, 2.5f);
+        music.GetComponent<Button>().onClick.AddListener(effects.Refresh);
+        effects.GetComponent<Button>().onClick.AddListener(music.Refresh);
         Parts.CrossHair();
     }
 
@@ -246,7 +248,10 @@ public static class Scenes
         return indicator;
     }
 
-    private static void AudioButton(string name, AudioClipType type, float x, float y)
+    /// <summary>
+    /// Each button mutes music and effects together, so its click also refreshes the other's icon.
+    /// </summary>
+    private static AudioButton AudioButton(string name, AudioClipType type, float x, float y)
     {
         AudioButton button = Parts.Make<AudioButton>(name, null, x, y);
         button.AudioButtonType = type;
@@ -255,5 +260,6 @@ public static class Scenes
         button.DeActiveRef = Parts.Art(name + "Off");
         button.CurrentIcon.sprite = button.ActiveRef;
         button.gameObject.AddComponent<Button>().onClick.AddListener(button.DualSpriteButtonOnclick);
+        return button;
     }
 }

@@ -31,7 +31,7 @@ namespace UnityEngine
         private static Dictionary<string, Action> scenesByName = new Dictionary<string, Action>();
         private static Dictionary<int, string> sceneNames = new Dictionary<int, string>();
         private static Dictionary<string, MethodInfo> messages = new Dictionary<string, MethodInfo>();
-        private static List<Action> nextFrame = new List<Action>();
+        private static List<KeyValuePair<int, Action>> later = new List<KeyValuePair<int, Action>>();
         private static string pendingScene;
         private static int frameCount;
 
@@ -104,9 +104,11 @@ namespace UnityEngine
             Time.deltaTime = Step * Time.timeScale;
             Time.time += Time.deltaTime;
             Time.unscaledTime += Step;
-            List<Action> later = nextFrame;
-            nextFrame = new List<Action>();
-            foreach (Action action in later) action();
+            foreach (KeyValuePair<int, Action> due in later.FindAll(item => item.Key <= frameCount))
+            {
+                later.Remove(due);
+                due.Value();
+            }
             foreach (MonoBehaviour behaviour in Behaviours()) Begin(behaviour);
             Physics2D.Simulate(Time.deltaTime);
             foreach (MonoBehaviour behaviour in Behaviours())
@@ -244,7 +246,10 @@ namespace UnityEngine
             }
         }
 
-        internal static void Later(Action action) { nextFrame.Add(action); }
+        /// <summary>
+        /// Runs the action at the start of a later frame than the one now running or just run.
+        /// </summary>
+        internal static void Later(Action action) { later.Add(new KeyValuePair<int, Action>(frameCount + 2, action)); }
 
         private static List<MonoBehaviour> Behaviours() { return FindAll<MonoBehaviour>(); }
 
