@@ -417,6 +417,12 @@ public class JobTests
         Fresh.GameOver();
         Fresh.Press("Pro");
         Host.Run(0.6f);
+        Application.platform = RuntimePlatform.IPhonePlayer;
+        Fresh.Press("Restore");
+        Host.Run(0.2f);
+        Assert.Equal("Nothing To Restore", Fresh.Text("InAppHeading"));
+        Host.Run(1.5f);
+        Fresh.RoundStarted();
         Fresh.Press("ProCancel");
         Fresh.RoundStarted();
 
