@@ -215,12 +215,7 @@ public class JobTests
     public void Popping()
     {
         if (Fresh.Elsewhere(this)) return;
-        PoppingWith(20);
-    }
-
-    private void PoppingWith(int seed)
-    {
-        Fresh.Start("GameScene", null, seed);
+        Fresh.Start("GameScene", null, 20);
         Host.Run(1f);
         Fresh.Press("Wiper");
         Assert.True(Fresh.Until(() => Fresh.Bubbles().Exists(bubble => bubble.CurrentBubbleType == BubbleType.Tripple)));
@@ -254,12 +249,7 @@ public class JobTests
     public void Obstacles()
     {
         if (Fresh.Elsewhere(this)) return;
-        ObstaclesWith(3);
-    }
-
-    private void ObstaclesWith(int seed)
-    {
-        Fresh.Start("GameScene", null, seed);
+        Fresh.Start("GameScene", null, 3);
         Host.Frame();
         int target = int.Parse(Fresh.Log.ToString().Split("TargetBlastCount")[1].Trim().Split(' ')[0]);
         ObstacleConrtroller obstacles = Fresh.The<ObstacleConrtroller>();
