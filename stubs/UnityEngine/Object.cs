@@ -177,8 +177,6 @@ namespace UnityEngine
         internal readonly List<Transform> children = new List<Transform>();
         internal Vector3 localPositionValue;
 
-        public Vector3 localPosition { get { return localPositionValue; } set { localPositionValue = value; } }
-
         public Vector3 position
         {
             get { return parentValue == null ? localPositionValue : parentValue.position + localPositionValue; }

@@ -43,7 +43,6 @@ namespace UnityEngine
     public class Collision2D
     {
         public Collider2D collider;
-        public Rigidbody2D rigidbody;
 
         public GameObject gameObject { get { return collider.gameObject; } }
 
@@ -52,7 +51,7 @@ namespace UnityEngine
 
     public static class Physics2D
     {
-        public static Vector2 gravity = new Vector2(0f, -9.81f);
+        private static Vector2 gravity = new Vector2(0f, -9.81f);
 
         private static HashSet<(Collider2D, Collider2D)> contacts = new HashSet<(Collider2D, Collider2D)>();
 
@@ -98,7 +97,7 @@ namespace UnityEngine
                         }
                         if (!first) continue;
                         Host.SendAll(own.gameObject, "OnCollisionEnter2D", new Collision2D { collider = other });
-                        Host.SendAll(other.gameObject, "OnCollisionEnter2D", new Collision2D { collider = own, rigidbody = body });
+                        Host.SendAll(other.gameObject, "OnCollisionEnter2D", new Collision2D { collider = own });
                     }
                 }
             }
