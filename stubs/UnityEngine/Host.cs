@@ -71,9 +71,7 @@ namespace UnityEngine
             Building = true;
             try { build(); }
             finally { Building = false; }
-            foreach (GameObject gameObject in objects.GetRange(first, objects.Count - first))
-                if (gameObject.Live && gameObject.activeInHierarchy)
-                    foreach (Component component in gameObject.components.ToArray()) Wake(component);
+            WakeAll(objects.GetRange(first, objects.Count - first));
         }
 
         public static void LoadScene(int buildIndex) { LoadScene(SceneName(buildIndex)); }
@@ -280,6 +278,16 @@ namespace UnityEngine
             if (Running(behaviour)) Send(behaviour, "OnEnable");
         }
 
+        /// <summary>
+        /// Awake and OnEnable to the components of each object that is live and active.
+        /// </summary>
+        private static void WakeAll(List<GameObject> gameObjects)
+        {
+            foreach (GameObject gameObject in gameObjects)
+                if (gameObject.Live && gameObject.activeInHierarchy)
+                    foreach (Component component in gameObject.components.ToArray()) Wake(component);
+        }
+
         internal static void Sleep(Component component)
         {
             MonoBehaviour behaviour = component as MonoBehaviour;
@@ -377,10 +385,7 @@ namespace UnityEngine
             }
             Building = building;
             copy.name = source.name + "(Clone)";
-            if (!Building && copy.activeInHierarchy)
-                foreach (GameObject gameObject in copy.transform.Tree())
-                    if (gameObject.activeInHierarchy)
-                        foreach (Component component in gameObject.components.ToArray()) Wake(component);
+            if (!Building) WakeAll(copy.transform.Tree());
             return (T)map[original];
         }
 
