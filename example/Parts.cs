@@ -1,3 +1,4 @@
+using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.Events;
@@ -89,6 +90,27 @@ public static class Parts
             if (part is Behaviour) ((Behaviour)part).enabled = visible;
             if (part is GameObject) ((GameObject)part).SetActive(visible);
         }
+    }
+
+    /// <summary>
+    /// A one-shot effect's animator: its "Activate" clip shows the parts for about a second of game
+    /// time and ends hidden, unless a later trigger came first; "DeActivate" hides at once.
+    /// </summary>
+    public static Animator OneShot(Animator animator, params object[] parts)
+    {
+        Toggles(animator, "Activate", "DeActivate", parts);
+        animator.Bind("Activate", self =>
+        {
+            Switch(self, parts, true);
+            self.GetComponent<MonoBehaviour>().StartCoroutine(EndClip(self, self.Triggers.Count));
+        });
+        return animator;
+    }
+
+    private static IEnumerator EndClip(Animator animator, int triggers)
+    {
+        yield return new WaitForSeconds(1f);
+        if (animator.Triggers.Count == triggers) animator.SetTrigger("DeActivate");
     }
 
     /// <summary>
@@ -185,7 +207,7 @@ public static class Parts
         indicator.HUDIndicatorType = type;
         indicator.CountRef = Label(name + "Value", indicator.transform, x, y, "", false);
         indicator.CountOverlayRef = Label(name + "Overlay", indicator.transform, x, y, "", false);
-        indicator.CurrentAnimator = Toggles(indicator.gameObject.AddComponent<Animator>(), "Activate", "DeActivate", indicator.CountRef);
+        indicator.CurrentAnimator = OneShot(indicator.gameObject.AddComponent<Animator>(), indicator.CountRef);
         return indicator;
     }
 
@@ -226,7 +248,7 @@ public static class Parts
 
         BubbleExitAnimation exit = Make<BubbleExitAnimation>("BubbleExit");
         Sprite(exit.gameObject, "BubbleExit", false);
-        exit.CurrentAnimator = Toggles(exit.gameObject.AddComponent<Animator>(), "Activate", "DeActivate");
+        exit.CurrentAnimator = OneShot(exit.gameObject.AddComponent<Animator>());
         parts.Exits = Make<BubbleExitAnimationController>("BubbleExits");
         parts.Exits.BubbleExitAnimationRef = Host.Prefab(exit);
 
@@ -247,7 +269,7 @@ public static class Parts
 
         parts.Swipe = Make<SwipeEffectController>("SwipeEffect", null, 0f, 0f);
         Sprite(parts.Swipe.gameObject, "Swipe", false);
-        parts.Swipe.CurrentAnimator = Toggles(parts.Swipe.gameObject.AddComponent<Animator>(), "Activate", "DeActivate");
+        parts.Swipe.CurrentAnimator = OneShot(parts.Swipe.gameObject.AddComponent<Animator>());
 
         parts.SlackTimer = Make<TimmerIndicator>("SlackTimer", null, 0f, 3.5f);
         Sprite(parts.SlackTimer.gameObject, "Timer", false);

@@ -3,7 +3,7 @@ using System.Globalization;
 using UnityEngine;
 
 /// <summary>
-/// The start: plays Unity's part. It registers the build's scenes, loads scene 0 (or the scene a
+/// The start: plays Unity's part on an iPhone. It registers the build's scenes, loads scene 0 (or the scene a
 /// first argument names), then runs frames on the commands it reads, one a line.
 /// </summary>
 public static class Program
@@ -13,6 +13,7 @@ public static class Program
     public static void Main(string[] args)
     {
         Scenes.Register();
+        Application.platform = RuntimePlatform.IPhonePlayer;
         if (args.Length > 0) Host.LoadScene(args[0]);
         else Host.LoadScene(0);
 

@@ -29,6 +29,7 @@ public static class Scenes
     private static void SplashAndroid()
     {
         Parts.Singletons();
+        Parts.Camera();
         SplashSceneControllerAndroid splash = Parts.Make<SplashSceneControllerAndroid>("Splash");
         Animator logo = Parts.Make<Animator>("Logo", null, 0f, 0f);
         Parts.Sprite(logo.gameObject, "Logo");
