@@ -98,13 +98,12 @@ public static class Parts
     /// </summary>
     public static Animator OneShot(Animator animator, params object[] parts)
     {
-        Toggles(animator, "Activate", "DeActivate", parts);
         animator.Bind("Activate", self =>
         {
             Switch(self, parts, true);
             self.GetComponent<MonoBehaviour>().StartCoroutine(EndClip(self, self.Triggers.Count));
         });
-        return animator;
+        return animator.Bind("DeActivate", self => Switch(self, parts, false));
     }
 
     private static IEnumerator EndClip(Animator animator, int triggers)
