@@ -138,9 +138,9 @@ public class AudioPlayerController : MonoBehaviour
 		AudioClipInfo itemInfo= GetAudioClipInfo(audioClipRef);
 		if(itemInfo!=null)
 		{
-				// Stops only the first playing source for this ref. It stays in the playing list
+				// Stops only the first source still playing this ref. It stays in the playing list
 				// until the next RefreshPool.
-				ExtAudioSource  SearchedExtAudioSource= PlayingAudioSourceList.Find(item=>item.AudioClipInfo.AudioClipRef==audioClipRef);
+				ExtAudioSource  SearchedExtAudioSource= PlayingAudioSourceList.Find(item=>item.AudioClipInfo.AudioClipRef==audioClipRef && item.audioSource.isPlaying);
 				if(SearchedExtAudioSource==null)
 				{
 					Debug.Log("AudioController:-  "+audioClipRef.ToString() +"    Not In Playing List");

@@ -97,8 +97,9 @@ public class FacebookController : MonoBehaviour
     }
     void PostShareFeed()
     {
-        // Throws before the SDK call if ShareLink or ImageURL is not an absolute URI.
-        FB.FeedShare(string.Empty, new Uri(ShareLink), GameName, Discription, CompanyName, new Uri(ImageURL), string.Empty, OnHandleShareLinkResult);
+        // An empty ImageURL shares with no picture; otherwise this throws before the SDK call if
+        // ShareLink or ImageURL is not an absolute URI.
+        FB.FeedShare(string.Empty, new Uri(ShareLink), GameName, Discription, CompanyName, string.IsNullOrEmpty(ImageURL) ? null : new Uri(ImageURL), string.Empty, OnHandleShareLinkResult);
     }
     void OnInitComplete()
     {

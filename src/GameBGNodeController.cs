@@ -35,6 +35,11 @@ public class GameBGNodeController : MonoBehaviour
         }
     }
 
+    private void OnDestroy()
+    {
+        GameBGNode.GameBGNodeSelectedEvent -= TileBGSelectedEventListener;
+    }
+
     /// <summary>
     /// The selection is stored only when a node matches. An unknown model just clears every tick.
     /// </summary>

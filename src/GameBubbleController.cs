@@ -69,6 +69,13 @@ public class GameBubbleController : MonoBehaviour {
 
 	}
 
+	private void OnDestroy(){
+
+		Bubble.BubbleBlast -= BubbleBlastEventListener;
+		Bubble.BubbleExit -= BubbleExitEventListener;
+
+	}
+
 	//When game is started for first game
 	public void StartSpawning(){
 

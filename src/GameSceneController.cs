@@ -132,7 +132,11 @@ public class GameSceneController : MonoBehaviour
 
     private void OnDestroy()
     {
-        
+        AdControler.AdLoaded -= AdLoadedEventListener;
+
+        AdControler.AdViewed -= AdViewedEventListener;
+
+        global::FacebookController.FBPostResultEvent -= FacebookControllerEventListener;
     }
 
     /// <summary>

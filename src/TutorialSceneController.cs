@@ -358,6 +358,8 @@ public class TutorialSceneController : MonoBehaviour
                     CurrentStep = TutorialSteps.Step3;
                     TutorialBubbleController.Resume();
 
+                    BubbleRef.StopBlanking();
+
                     Speed = new Vector2(-7f, 5f);
                     LowerSpeed = new Vector2(7f, 5f);
                     // The Double turns into a Single moving left at (-7, 5), and a new Single is

@@ -243,6 +243,21 @@ public class JobTests
             popped.Add(type);
         }
         Assert.Equal(2, popped.Count);
+
+        Fresh.Run(this, nameof(PoppingInAReloadedScene));
+    }
+
+    /// <summary>
+    /// A pop is handled once, by the loaded scene's bubble controller.
+    /// </summary>
+    private void PoppingInAReloadedScene()
+    {
+        Fresh.Start("GameScene");
+        Host.LoadScene("GameScene");
+        Assert.True(Fresh.Until(() => Fresh.Bubbles().Count > 0));
+        Fresh.Pop(Fresh.Bubbles()[0]);
+        Assert.Equal(3, Fresh.Bubbles().Count);
+        Assert.Equal("20", Fresh.Text("ScoreValue"));
     }
 
     [Fact]
@@ -379,6 +394,8 @@ public class JobTests
         Assert.Equal(log.Split("Facebook: shared").Length, Fresh.Log.ToString().Split("Facebook: shared").Length);
 
         Fresh.Run(this, nameof(FacebookShareCancelled));
+        Fresh.Run(this, nameof(FacebookShareWithoutImage));
+        Fresh.Run(this, nameof(FacebookShareInAReloadedScene));
     }
 
     private void FacebookShareCancelled()
@@ -388,6 +405,37 @@ public class JobTests
         Fresh.Press("ShareCancel");
         Fresh.RoundStarted();
         Assert.DoesNotContain("Facebook:", Fresh.Log.ToString());
+    }
+
+    /// <summary>
+    /// Settings that leave the image address at its empty default share with no picture.
+    /// </summary>
+    private void FacebookShareWithoutImage()
+    {
+        Fresh.Start("GameScene");
+        FacebookController facebook = Fresh.The<FacebookController>();
+        facebook.FBSettings.FacebookImageURL = string.Empty;
+        Fresh.The<GameSceneController>().FacebookController = UnityEngine.Object.Instantiate(facebook);
+        ShareScreen();
+        Fresh.Press("ShareContinue");
+        Host.Run(0.3f);
+        Assert.Contains("Facebook: shared https://facebook.com/bubblepop", Fresh.Log.ToString());
+        Fresh.RoundStarted();
+    }
+
+    /// <summary>
+    /// A share result reaches only the loaded scene's controller, not the one destroyed with the
+    /// scene before.
+    /// </summary>
+    private void FacebookShareInAReloadedScene()
+    {
+        Fresh.Start("GameScene");
+        Host.LoadScene("GameScene");
+        ShareScreen();
+        Fresh.Press("ShareContinue");
+        Host.Run(0.3f);
+        Fresh.RoundStarted();
+        Assert.DoesNotContain("Coroutine couldn't be started", Fresh.Log.ToString());
     }
 
     [Fact]
