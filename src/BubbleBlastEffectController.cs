@@ -74,7 +74,7 @@ public class BubbleBlastEffectController : MonoBehaviour
 			// most effects alive within 1.5 s and never shrinks.
 			if(this.BubbleBlastEffectFreeList.Count == 0)
 			{
-				BubbleEffect = Instantiate(this.BubbleBlastEffect) as ParticleSystem;
+				BubbleEffect = Instantiate(this.BubbleBlastEffect);
 				BubbleEffect.transform.parent = this.transform;
 			}
 			else

@@ -211,8 +211,6 @@ public class GameBubbleController : MonoBehaviour {
 		Vector2 child2Velocity = Vector2.zero;
 		Vector2 child3Velocity = Vector2.zero;
 
-		Vector2 tempVelocity = Vector2.zero;
-
 		float xBouncePos, yBouncePos;
 
 		switch (parentBubble.CurrentBubbleType) {

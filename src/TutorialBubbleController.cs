@@ -102,7 +102,7 @@ public class TutorialBubbleController : MonoBehaviour
         if (BubbleFreeList.Count == 0)
         {
             // New bubbles are parented under this object so they live with the controller.
-            newBubble = Instantiate(BubbleRef) as Bubble;
+            newBubble = Instantiate(BubbleRef);
             newBubble.transform.parent = transform;
         }
         else
