@@ -88,7 +88,7 @@ public class Bubble : MonoBehaviour
 			}
 		}
 
-	#endregion Evetns
+	#endregion Events
 
 	#region Properties
 
@@ -109,9 +109,9 @@ public class Bubble : MonoBehaviour
 		{
 			if(otherObject.transform.GetComponent<CollisionObject>())
 			{
-				CollisionObject Bouncer = otherObject.transform.GetComponent<CollisionObject>();
+				CollisionObject collisionObject = otherObject.transform.GetComponent<CollisionObject>();
 
-				switch(Bouncer.CollisionObjectType)
+				switch(collisionObject.CollisionObjectType)
 				{
 					case CollisionObjectType.LeftBorder:
 					{
@@ -142,7 +142,7 @@ public class Bubble : MonoBehaviour
 						this.CurrentAnimator.SetTrigger("Bounce");
 						// On a plain CollisionObject this call does nothing; bouncer subclasses
 						// override it.
-						Bouncer.DeActivate();
+						collisionObject.DeActivate();
 						break;
 					}
 
@@ -177,14 +177,14 @@ public class Bubble : MonoBehaviour
 					return;
 				}
 
-				TriggerObject Boundary = otherObject.transform.GetComponent<TriggerObject>();
+				TriggerObject triggerObject = otherObject.transform.GetComponent<TriggerObject>();
 
-				switch(Boundary.TriggerObjectType)
+				switch(triggerObject.TriggerObjectType)
 				{
 					case TriggerObjectType.BubbleShooter:
 					{
 						// The trigger object is deactivated before the blast listeners run.
-						Boundary.DeActivate();
+						triggerObject.DeActivate();
 						BlastEventArgs.TriggerObjectType = TriggerObjectType.BubbleShooter;
 						this.OnBubbleBlast(BlastEventArgs);
 						break;
@@ -192,7 +192,7 @@ public class Bubble : MonoBehaviour
 
 					case TriggerObjectType.BubbleSplitter:
 					{
-						Boundary.DeActivate();
+						triggerObject.DeActivate();
 						BlastEventArgs.TriggerObjectType = TriggerObjectType.BubbleSplitter;
 						this.OnBubbleBlast(BlastEventArgs);
 						break;

@@ -16,22 +16,21 @@ public class GameBGData:ScriptableObject {
     /// </summary>
     public GameBGDataModel GetSelectedBGDataModel()
     {
-        // The default 1 is GameBG1, since that enum starts at 1.
-        GameBGVarient singleBubbleVarient = (GameBGVarient)PlayerPrefs.GetInt("SelectedGameBG", 1);
+        GameBGVarient selectedGameBGVarient = (GameBGVarient)PlayerPrefs.GetInt("SelectedGameBG", (int)GameBGVarient.GameBG1);
         GameBGDataModel defaultGameBGDataModel = GameBGDataModelList[0];
         foreach(GameBGDataModel gameBGDataModel in GameBGDataModelList)
         {
-            if(gameBGDataModel.TileBGVarient==singleBubbleVarient)
+            if(gameBGDataModel.TileBGVarient==selectedGameBGVarient)
             {
                 return gameBGDataModel;
             }
         }
         return defaultGameBGDataModel;
     }
-    public void SetBGDataModel(GameBGDataModel gameBGAbstractData)
+    public void SetBGDataModel(GameBGDataModel gameBGDataModel)
     {
         // Saves the enum's int value under the same key read above. Reordering GameBGVarient
         // changes saved choices.
-        PlayerPrefs.SetInt("SelectedGameBG", (int)gameBGAbstractData.TileBGVarient);
+        PlayerPrefs.SetInt("SelectedGameBG", (int)gameBGDataModel.TileBGVarient);
     }
 }

@@ -100,7 +100,7 @@ public class GameSceneController : MonoBehaviour
     }
 
     //Facebook Event listener
-    private void FacebookControllerEventListener(FBRequestType fbRequestType, FBRequestStatus fbRequestStatus, FBRequestStatusLog arg3)
+    private void FacebookControllerEventListener(FBRequestType fbRequestType, FBRequestStatus fbRequestStatus, FBRequestStatusLog fbRequestStatusLog)
     {
         // Every share failure, login failure or init failure closes the current screen and starts
         // a new round. A share success does the same.
