@@ -54,7 +54,7 @@ public class BubbleShootController : MonoBehaviour {
 			return;
 		}
 
-		// Both press and release are checked against PLAY, so a press made before play started
+		// Both press and release are checked against Playing, so a press made before play started
 		// still lets a release spawn a shooter.
 		if (Input.GetMouseButtonDown (0) && GameStatus.CurrentGameStatus == Status.Playing) {
 			startPoint = Input.mousePosition;

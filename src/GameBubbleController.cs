@@ -175,7 +175,7 @@ public class GameBubbleController : MonoBehaviour {
 	//Called  in this.BubbleExitEventListener, after each bubble exits
 	private void MaintainChainBubbble() {
 
-		// Only in PLAY; when no active bubble is left it stops slack and schedules one restart,
+		// Only while Playing; when no active bubble is left it stops slack and schedules one restart,
 		// cancelling any earlier restart so two cannot stack.
 		if (GameStatus.CurrentGameStatus == Status.Playing) {
 
@@ -228,7 +228,6 @@ public class GameBubbleController : MonoBehaviour {
 				this.BubbleBlastEffectController.PlayBubbleBlastEffect(parentBubble.transform.position);
 
 
-				//Call sites 1.2
 				MaintainChainBubbble ();
 
 			}
@@ -261,7 +260,6 @@ public class GameBubbleController : MonoBehaviour {
 
 				this.BubbleBlastEffectController.PlayBubbleBlastEffect(parentBubble.transform.position);
 
-				//Call sites 1.2
 				MaintainChainBubbble ();
 			}
 
@@ -290,7 +288,6 @@ public class GameBubbleController : MonoBehaviour {
 				GameWiperCount.IncrementGameWiperCount (1);
 				this.BubbleBlastEffectController.PlayBubbleBlastEffect(parentBubble.transform.position);
 
-				//Call sites 1.2
 				MaintainChainBubbble ();
 			}
 
@@ -320,7 +317,6 @@ public class GameBubbleController : MonoBehaviour {
 
 				this.BubbleBlastEffectController.PlayBubbleBlastEffect(parentBubble.transform.position);
 
-				//Call sites 1.2
 				MaintainChainBubbble ();
 			}
 
@@ -454,10 +450,9 @@ public class GameBubbleController : MonoBehaviour {
 		this.BubbleExitAnimationController.PlayBubbleExitAnimation(bubble.transform.position);
 
 		// Both checks read the life count after the decrement, so exactly one branch runs while in
-		// PLAY.
+		// Playing.
 		if (GameLifeCount.GetCurrentGameLifeCount () > 0 && GameStatus.CurrentGameStatus == Status.Playing) {
 
-			//Call sites 1.2
 			//Spawn special bubble when no bubble inside the screen
 
 			MaintainChainBubbble ();
